@@ -19,7 +19,7 @@ namespace QLabelSDK
 	public class MaxiCode:Graphic
 	{
 		BarcodeProfessional myBarcode;
-		private Image _image;
+		private System.Drawing.Image _image;
 		internal int _HeightInPixel;
 		internal int _WidthInPixel;
 

@@ -61,7 +61,7 @@ namespace QLabelSDK
         
 
         BarcodeProfessional myBarcode;
-        Image _image;
+        System.Drawing.Image _image;
 
         public QRCode()
             : base("W", 4, 4, "None", 200, Unit.Dot)
