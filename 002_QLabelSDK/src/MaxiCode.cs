@@ -244,7 +244,7 @@ namespace QLabelSDK
 
 		internal override string MyToString(float x, float y)
 		{
-			dispdata = FillPrintingData(true);
+			dispdata = FillPrintingData(true, true);
 			// Offsets are truncated to whole pixels.
 			return Name + ((int)x + _XInPixel) + "," + ((int)y + _YInPixel) + "," + SymbolCount + "," +
 				SymbolIndex + "," + Mode + "," + CountryCode + "," + PostalCode + "," + Class + "," + (int)Direction + "," + DispData;

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Text;
@@ -7,14 +9,59 @@ namespace QLabelSDK
 {
     /// <summary>
     /// Prints label items on the network printer: the items send their commands through the
-    /// static Send methods over the open SocketSDK connection.
+    /// static Send methods over the connection that Print opens.
     /// </summary>
     public class PrintJob
     {
+        public const int PrintPort = 9100;
+
         /// <summary>
         /// The printer's IPv4 address, as IPAddress.Address holds it.
         /// </summary>
         public long NetworkIPAddress { get; set; }
+
+        /// <summary>
+        /// Prints one label holding the items.
+        /// </summary>
+        public bool Print(List<GraphicShape> graphicsList)
+        {
+            return Print(graphicsList, null);
+        }
+
+        /// <summary>
+        /// Prints one label per row of the table, each item filled from that row; with no table,
+        /// one label.
+        /// </summary>
+        public bool Print(List<GraphicShape> graphicsList, DataTable table)
+        {
+            SocketSDK.SocketSDK.NetworkIP = PrinterHandshake.LongToIP(NetworkIPAddress);
+            SocketSDK.SocketSDK.PortNo = PrintPort;
+            if (!SocketSDK.SocketSDK.OpenPort())
+                return false;
+            QLabel.DataRow = null;
+            bool sent = true;
+            try
+            {
+                if (table == null)
+                    sent = PrintLabel(graphicsList, null);
+                else
+                    foreach (DataRow row in table.Rows)
+                        sent &= PrintLabel(graphicsList, row);
+            }
+            finally
+            {
+                SocketSDK.SocketSDK.ClosePort();
+            }
+            return sent;
+        }
+
+        private static bool PrintLabel(List<GraphicShape> graphicsList, DataRow row)
+        {
+            bool sent = SendStringToPrinter("^L\r\n");
+            foreach (GraphicShape item in graphicsList)
+                sent &= row == null ? item.PrintMyToString() : item.PrintToStringDBase(row);
+            return SendStringToPrinter("E\r\n") && sent;
+        }
 
         public static bool SendStringToPrinter(string command)
         {

@@ -305,7 +305,7 @@ namespace QLabelSDK
 
         internal override string MyToString(float x, float y)
         {
-            dispdata = FillPrintingData(true);
+            dispdata = FillPrintingData(true, true);
             
             // Same layout as MyToString(), with x and y added to the element position as an
             // offset.

@@ -1,0 +1,90 @@
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Net;
+using QLabelSDK;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    public class PrintTests
+    {
+        private readonly PrintJob job = new PrintJob { NetworkIPAddress = IPAddress.Parse("127.0.0.2").Address };
+
+        private static void PrintAndExpect(System.Func<bool> print, params string[] expected)
+        {
+            BlockingCollection<string> received = new BlockingCollection<string>();
+            Printer.Printer printer = new Printer.Printer(IPAddress.Parse("127.0.0.2"), received.Add);
+            printer.Start();
+            try
+            {
+                Assert.True(print());
+                foreach (string command in expected)
+                {
+                    string line;
+                    Assert.True(received.TryTake(out line, 5000), "no more commands after " + command);
+                    Assert.Equal(command, line);
+                }
+            }
+            finally
+            {
+                printer.Stop();
+            }
+        }
+
+        [Fact]
+        public void PrintSendsEachItemsCommandsToThePrinter()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "qlabel-print.png");
+            using (Bitmap picture = new Bitmap(20, 10))
+            {
+                using (Graphics g = Graphics.FromImage(picture))
+                {
+                    g.Clear(Color.White);
+                    g.FillRectangle(Brushes.Black, 0, 0, 8, 10);
+                }
+                picture.Save(file, ImageFormat.Png);
+            }
+            QLabelSDK.Image bitmap = new QLabelSDK.Image { FileName = file, X = 50, Y = 60 };
+            List<GraphicShape> label = new List<GraphicShape>
+            {
+                new Line("Lo,10,20,109,22"),
+                new QRectangle("R10,10,49,49,2,3"),
+                new QRCode(100, 100),
+                new QLabelSDK.Image("Y30,40,logo"),
+                bitmap,
+            };
+            PrintAndExpect(() => job.Print(label),
+                "^L", "Lo,10,20,109,22", "R10,10,49,49,2,3", "W100,100,1,1,M,8,5,4,0", "1234", "Y30,40,logo",
+                "Q50,60,3,10 (30 bytes, 80 black dots)", "E");
+        }
+
+        [Fact]
+        public void PrintGivesOneLabelPerRowFilledFromTheRow()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Name");
+            table.Rows.Add("Alice");
+            table.Rows.Add("Bob");
+            List<GraphicShape> label = new List<GraphicShape>
+            {
+                new QRCode(100, 100) { Data = "Name" },
+                new MaxiCode(10, 20) { Data = "Name" },
+            };
+            PrintAndExpect(() => job.Print(label, table),
+                "^L", "W100,100,1,1,M,8,5,5,0", "Alice", "M10,20,1,1,2,840,068107317,666,0,Alice", "E",
+                "^L", "W100,100,1,1,M,8,5,3,0", "Bob", "M10,20,1,1,2,840,068107317,666,0,Bob", "E");
+        }
+
+        [Fact]
+        public void PrintIsFalseWhenNoPrinterListens()
+        {
+            Assert.False(job.Print(new List<GraphicShape> { new Line() }));
+        }
+    }
+}
