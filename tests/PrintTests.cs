@@ -19,7 +19,7 @@ namespace Tests
         private static void PrintAndExpect(System.Func<bool> print, params string[] expected)
         {
             BlockingCollection<string> received = new BlockingCollection<string>();
-            Printer.Printer printer = new Printer.Printer(IPAddress.Parse("127.0.0.2"), received.Add);
+            Printer.Printer printer = new Printer.Printer(IPAddress.Parse("127.0.0.2"), "00-11-22-33-44-55", "admin", "1234", received.Add);
             printer.Start();
             try
             {

@@ -1,6 +1,7 @@
 // Stand-in for the label printer, a device that is not rebuilt here. On TCP 9100 it takes print
-// jobs and writes each label's commands to its log, one command a line.
-// Start: mono Printer.exe <address to listen on>
+// jobs and writes each label's commands to its log, one command a line; on TCP 7305 and UDP 7303
+// it answers the network login, checking the user and password it was started with.
+// Start: mono Printer.exe <address to listen on> <MAC> <user> <password>
 using System;
 using System.IO;
 using System.Net;
@@ -12,21 +13,30 @@ namespace Printer
 {
     public class Printer
     {
-        public const int PrintPort = 9100;
+        public const int PrintPort = 9100, LoginPort = 7305, UdpLoginPort = 7303;
+        private const int LoginLength = 52;
 
         private readonly IPAddress address;
+        private readonly string printerId, user, password;
         private readonly Action<string> log;
-        private TcpListener printListener;
+        private TcpListener printListener, loginListener;
+        private UdpClient udpLogin;
 
-        public Printer(IPAddress address, Action<string> log)
+        /// <summary>
+        /// The printer's id in login packets is the last six hex digits of its MAC.
+        /// </summary>
+        public Printer(IPAddress address, string mac, string user, string password, Action<string> log)
         {
             this.address = address;
+            printerId = mac.Replace("-", "").Replace(":", "").Substring(6);
+            this.user = user;
+            this.password = password;
             this.log = log;
         }
 
         public static void Main(string[] args)
         {
-            new Printer(IPAddress.Parse(args[0]), Console.WriteLine).Start();
+            new Printer(IPAddress.Parse(args[0]), args[1], args[2], args[3], Console.WriteLine).Start();
             Console.WriteLine("printer stand-in on " + args[0]);
             Thread.Sleep(Timeout.Infinite);
         }
@@ -34,13 +44,65 @@ namespace Printer
         public void Start()
         {
             printListener = new TcpListener(address, PrintPort);
+            loginListener = new TcpListener(address, LoginPort);
+            udpLogin = new UdpClient(new IPEndPoint(address, UdpLoginPort));
             printListener.Start();
+            loginListener.Start();
             new Thread(() => Serve(printListener, ReadPrintJob)) { IsBackground = true }.Start();
+            new Thread(() => Serve(loginListener, AnswerLogin)) { IsBackground = true }.Start();
+            new Thread(AnswerUdpLogins) { IsBackground = true }.Start();
         }
 
         public void Stop()
         {
             printListener.Stop();
+            loginListener.Stop();
+            udpLogin.Close();
+        }
+
+        private void AnswerLogin(Stream stream)
+        {
+            byte[] answer = Answer(ReadBytes(stream, LoginLength));
+            if (answer != null)
+                stream.Write(answer, 0, answer.Length);
+        }
+
+        private void AnswerUdpLogins()
+        {
+            try
+            {
+                while (true)
+                {
+                    IPEndPoint sender = new IPEndPoint(IPAddress.Any, 0);
+                    byte[] answer = Answer(udpLogin.Receive(ref sender));
+                    if (answer != null)
+                        udpLogin.Send(answer, answer.Length, sender);
+                }
+            }
+            catch (Exception)
+            {
+                // the socket was closed
+            }
+        }
+
+        /// <summary>
+        /// The answer to a login packet (bytes 0-5 printer id, 6 = 1, 14-19 the PC's MAC, 20-35
+        /// user, 36-51 password): its first six bytes, and byte 14 = 0 when user and password
+        /// match, 1 when not. Null for a packet to another printer.
+        /// </summary>
+        private byte[] Answer(byte[] packet)
+        {
+            if (packet.Length < LoginLength || packet[6] != 1
+                || !string.Equals(Encoding.ASCII.GetString(packet, 0, 6), printerId, StringComparison.OrdinalIgnoreCase))
+                return null;
+            string packetUser = Encoding.UTF8.GetString(packet, 20, 16).TrimEnd('\0');
+            string packetPassword = Encoding.UTF8.GetString(packet, 36, 16).TrimEnd('\0');
+            bool accepted = packetUser == user && packetPassword == password;
+            log("login " + packetUser + (accepted ? " accepted" : " refused"));
+            byte[] answer = new byte[LoginLength];
+            Array.Copy(packet, answer, 6);
+            answer[14] = (byte)(accepted ? 0 : 1);
+            return answer;
         }
 
         private void Serve(TcpListener listener, Action<Stream> handle)

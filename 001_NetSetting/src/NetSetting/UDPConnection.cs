@@ -45,7 +45,7 @@ namespace NetSetting
             this.localIP = localIP;
             this.port = port;
             localEP = new IPEndPoint(IPAddress.Parse(this.localIP), this.port);
-            sendEP = new IPEndPoint(IPAddress.Broadcast, this.port);
+            sendEP = new IPEndPoint(IPAddress.Parse(new IniFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NetSetting.ini")).ReadString("Network", "BroadcastAddress", "255.255.255.255")), this.port);
             ep = new IPEndPoint(IPAddress.Any, this.port);
 
             // 10000 ms. It stays disabled until UDPSend starts waiting for a reply.

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Concurrent;
+using System.IO;
+using System.Net;
+using System.Windows.Forms;
+using NetSetting;
+using QLabelSDK;
+using Xunit;
+using static Tests.NetSettingTests;
+
+namespace Tests
+{
+    public class LoginTests
+    {
+        private static readonly strcNetCard card = new strcNetCard { IP = "127.0.0.1", MAC = "0A1B2C3D4E5F", IPv4Mask = "255.0.0.0", SubNet = "127.0.0.0" };
+
+        /// <summary>
+        /// Logs in through KCodeLogin's OK button with the printer's stand-in on 127.0.0.2; gives
+        /// the message shown, or "OK" when the login closed with DialogResult.OK.
+        /// </summary>
+        private static string LogIn(string printerIP, string password)
+        {
+            BlockingCollection<string> log = new BlockingCollection<string>();
+            Printer.Printer printer = new Printer.Printer(IPAddress.Parse("127.0.0.2"), "00-11-22-33-44-55", "admin", "1234", log.Add);
+            printer.Start();
+            try
+            {
+                PrintJob job = new PrintJob { NetworkIPAddress = IPAddress.Parse(printerIP).Address };
+                using (KCodeLogin login = new KCodeLogin("00-11-22-33-44-55", card, job))
+                {
+                    login.txt_User.Text = "admin";
+                    login.txt_Pwd.Text = password;
+                    string message = Answering(() => Click(login, "langOK_Click"));
+                    return login.DialogResult == DialogResult.OK ? "OK" : message;
+                }
+            }
+            finally
+            {
+                printer.Stop();
+            }
+        }
+
+        [Fact]
+        public void LoginOnTheSameSubnetGoesOverTcp()
+        {
+            Assert.Equal("OK", LogIn("127.0.0.2", "1234"));
+            Assert.Equal("Wrong user name or password.", LogIn("127.0.0.2", "4321"));
+            Assert.Equal("The printer did not answer.", LogIn("127.0.0.3", "1234"));
+        }
+
+        [Fact]
+        public void LoginOnAnotherSubnetGoesByUdpToTheBroadcastAddress()
+        {
+            string settings = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "NetSetting.ini");
+            new IniFile(settings).WriteString("Network", "BroadcastAddress", "127.0.0.2");
+            try
+            {
+                Assert.Equal("OK", LogIn("192.0.2.200", "1234"));
+            }
+            finally
+            {
+                File.Delete(settings);
+            }
+        }
+
+        [Fact]
+        public void IniFileReadsBackWhatItWrote()
+        {
+            string path = Path.GetTempFileName();
+            try
+            {
+                IniFile ini = new IniFile(path);
+                ini.WriteString("Network", "BroadcastAddress", "127.0.0.9");
+                ini.WriteBool("Network", "Enabled", true);
+                ini.WriteInt("Printer", "Port", 9100);
+                ini.WriteFloat("Printer", "Dpi", 203.5f);
+                ini.WriteInt("Network", "Port", 7303);
+                ini.WriteString("Network", "BroadcastAddress", "127.0.0.2");
+
+                Assert.Equal("127.0.0.2", ini.ReadString("Network", "BroadcastAddress", ""));
+                Assert.True(ini.ReadBool("Network", "Enabled", false));
+                Assert.Equal(9100, ini.ReadInt("Printer", "Port", 0));
+                Assert.Equal(7303, ini.ReadInt("Network", "Port", 0));
+                Assert.Equal(203.5f, ini.ReadInt("Printer", "Dpi", 0f));
+                Assert.Equal("none", ini.ReadString("Printer", "BroadcastAddress", "none"));
+                Assert.Equal(5, File.ReadAllLines(path).Length - 2);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+    }
+}
