@@ -17,19 +17,28 @@ namespace Tests
             return bitmap.GetPixel(x, y).GetBrightness() < 0.5f;
         }
 
-        [Fact]
-        public void ImageLoadsAPictureTurnsItAndGivesItsOneBitBitmap()
+        /// <summary>
+        /// A PNG file of a white picture whose left blackWidth columns are black.
+        /// </summary>
+        internal static string WritePicture(int width, int height, int blackWidth)
         {
             string file = Path.Combine(Path.GetTempPath(), "qlabel-test.png");
-            using (Bitmap picture = new Bitmap(40, 20))
+            using (Bitmap picture = new Bitmap(width, height))
             {
                 using (Graphics g = Graphics.FromImage(picture))
                 {
                     g.Clear(Color.White);
-                    g.FillRectangle(Brushes.Black, 0, 0, 20, 20);
+                    g.FillRectangle(Brushes.Black, 0, 0, blackWidth, height);
                 }
                 picture.Save(file, ImageFormat.Png);
             }
+            return file;
+        }
+
+        [Fact]
+        public void ImageLoadsAPictureTurnsItAndGivesItsOneBitBitmap()
+        {
+            string file = WritePicture(40, 20, 20);
             QLabelSDK.Image image = new QLabelSDK.Image();
             image.FileName = file;
             File.Delete(file); // the file is not kept open

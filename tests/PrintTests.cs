@@ -1,9 +1,6 @@
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Data;
-using System.Drawing;
-using System.Drawing.Imaging;
-using System.IO;
 using System.Net;
 using QLabelSDK;
 using Xunit;
@@ -40,17 +37,7 @@ namespace Tests
         [Fact]
         public void PrintSendsEachItemsCommandsToThePrinter()
         {
-            string file = Path.Combine(Path.GetTempPath(), "qlabel-print.png");
-            using (Bitmap picture = new Bitmap(20, 10))
-            {
-                using (Graphics g = Graphics.FromImage(picture))
-                {
-                    g.Clear(Color.White);
-                    g.FillRectangle(Brushes.Black, 0, 0, 8, 10);
-                }
-                picture.Save(file, ImageFormat.Png);
-            }
-            QLabelSDK.Image bitmap = new QLabelSDK.Image { FileName = file, X = 50, Y = 60 };
+            QLabelSDK.Image bitmap = new QLabelSDK.Image { FileName = ItemTests.WritePicture(20, 10, 8), X = 50, Y = 60 };
             List<GraphicShape> label = new List<GraphicShape>
             {
                 new Line("Lo,10,20,109,22"),

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using ZXing;
 using ZXing.Common;
 using ZXing.Datamatrix;
@@ -87,9 +88,8 @@ namespace Neodynamic.SDK.Barcode
         {
             Dictionary<EncodeHintType, object> hints = new Dictionary<EncodeHintType, object> { { EncodeHintType.MARGIN, 0 } };
             // Auto: ISO-8859-1 where it holds every character, else UTF-8.
-            foreach (char c in Code)
-                if (c > 0xFF)
-                    hints[EncodeHintType.CHARACTER_SET] = "UTF-8";
+            if (!IsLatin1)
+                hints[EncodeHintType.CHARACTER_SET] = "UTF-8";
             if (Symbology == Symbology.DataMatrix)
                 return new DataMatrixWriter().encode(Code, BarcodeFormat.DATA_MATRIX, 0, 0, hints);
             return new QRCodeWriter().encode(Code, BarcodeFormat.QR_CODE, 0, 0, hints);
@@ -118,10 +118,13 @@ namespace Neodynamic.SDK.Barcode
                 default:
                     return false;
             }
-            foreach (char c in Code)
-                if (c > 0xFF)
-                    return false;
-            return Code.Length > 0 && Code.Length <= capacity;
+            return IsLatin1 && Code.Length > 0 && Code.Length <= capacity;
+        }
+
+        /// <summary>True when every character of Code is one byte of ISO-8859-1.</summary>
+        private bool IsLatin1
+        {
+            get { return Code.All(c => c <= 0xFF); }
         }
     }
 }
