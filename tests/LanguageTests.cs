@@ -1,9 +1,7 @@
 using System.Globalization;
-using System.Net;
 using System.Threading;
 using System.Windows.Forms;
 using NetSetting;
-using QLabelSDK;
 using Xunit;
 using static Tests.NetSettingTests;
 
@@ -33,9 +31,7 @@ namespace Tests
                         Assert.Equal(pick[2], Find<ListView>(window, "listCards").Columns[2].Text);
                         using (Confirm confirm = new Confirm())
                             Assert.Equal(pick[3], confirm.Text);
-                        strcNetCard card = new strcNetCard { IP = "127.0.0.1", MAC = "001122334455" };
-                        PrintJob job = new PrintJob { NetworkIPAddress = IPAddress.Parse("127.0.0.2").Address };
-                        using (KCodeLogin login = new KCodeLogin("00-11-22-33-44-55", card, job))
+                        using (KCodeLogin login = NewLogin("127.0.0.2"))
                         {
                             Assert.Equal(pick[4], login.Text);
                             Assert.Equal(pick[5], Answering(() => Click(login, "langOK_Click")));

@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Windows.Forms;
 using NetSetting;
-using QLabelSDK;
 using Xunit;
 using static Tests.NetSettingTests;
 
@@ -12,8 +11,6 @@ namespace Tests
 {
     public class LoginTests
     {
-        private static readonly strcNetCard card = new strcNetCard { IP = "127.0.0.1", MAC = "0A1B2C3D4E5F", IPv4Mask = "255.0.0.0", SubNet = "127.0.0.0" };
-
         /// <summary>
         /// Logs in through KCodeLogin's OK button with the printer's stand-in on 127.0.0.2; gives
         /// the message shown, or "OK" when the login closed with DialogResult.OK.
@@ -25,8 +22,7 @@ namespace Tests
             printer.Start();
             try
             {
-                PrintJob job = new PrintJob { NetworkIPAddress = IPAddress.Parse(printerIP).Address };
-                using (KCodeLogin login = new KCodeLogin("00-11-22-33-44-55", card, job))
+                using (KCodeLogin login = NewLogin(printerIP))
                 {
                     login.txt_User.Text = "admin";
                     login.txt_Pwd.Text = password;

@@ -20,6 +20,15 @@ namespace Tests
         }
 
         /// <summary>
+        /// The login for this computer's card 127.0.0.1 and the printer 00-11-22-33-44-55 at printerIP.
+        /// </summary>
+        internal static KCodeLogin NewLogin(string printerIP)
+        {
+            strcNetCard card = new strcNetCard { IP = "127.0.0.1", MAC = "0A1B2C3D4E5F", IPv4Mask = "255.0.0.0", SubNet = "127.0.0.0" };
+            return new KCodeLogin("00-11-22-33-44-55", card, new PrintJob { NetworkIPAddress = IPAddress.Parse(printerIP).Address });
+        }
+
+        /// <summary>
         /// Calls one of the form's own event handlers, as a click on its control does.
         /// </summary>
         internal static void Click(Form form, string handler)
@@ -148,10 +157,8 @@ namespace Tests
             printer.Start();
             try
             {
-                strcNetCard card = new strcNetCard { IP = "127.0.0.1", MAC = "001122334455", IPv4Mask = "255.0.0.0", SubNet = "127.0.0.0" };
-                PrintJob job = new PrintJob { NetworkIPAddress = IPAddress.Parse("127.0.0.2").Address };
                 foreach (string user in new[] { "", "admin" })
-                    using (KCodeLogin login = new KCodeLogin("00-11-22-33-44-55", card, job))
+                    using (KCodeLogin login = NewLogin("127.0.0.2"))
                     {
                         login.txt_User.Text = user;
                         Assert.Equal("Please enter the user name and the password.", Answering(() => Click(login, "langOK_Click")));
