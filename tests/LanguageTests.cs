@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
+using DevComponents.DotNetBar;
 using NetSetting;
 using Xunit;
 using static Tests.NetSettingTests;
@@ -29,6 +30,9 @@ namespace Tests
                         Click(languages, pick[0]);
                         Assert.Equal(pick[1], Find<Button>(window, "langLogin").Text);
                         Assert.Equal(pick[2], Find<ListView>(window, "listCards").Columns[2].Text);
+                        languages.LanguageSwitch_Shown(Thread.CurrentThread.CurrentUICulture);
+                        foreach (string button in new[] { "englishButton", "twchineseButton", "cnchineseButton" })
+                            Assert.Equal(pick[0] == button + "_Click", Find<ButtonX>(languages, button).Checked);
                         using (Confirm confirm = new Confirm())
                             Assert.Equal(pick[3], confirm.Text);
                         using (KCodeLogin login = NewLogin("127.0.0.2"))

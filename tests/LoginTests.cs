@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
+using System.Reflection;
 using System.Windows.Forms;
 using NetSetting;
 using Xunit;
@@ -41,6 +42,8 @@ namespace Tests
         {
             Assert.Equal("OK", LogIn("127.0.0.2", "1234"));
             Assert.Equal("Wrong user name or password.", LogIn("127.0.0.2", "4321"));
+            // The password field holds 16 bytes.
+            Assert.Equal("Wrong user name or password.", LogIn("127.0.0.2", new string('9', 20)));
             Assert.Equal("The printer did not answer.", LogIn("127.0.0.3", "1234"));
         }
 
@@ -52,6 +55,27 @@ namespace Tests
             try
             {
                 Assert.Equal("OK", LogIn("192.0.2.200", "1234"));
+
+                // One connection sends again: first to no printer without waiting, then twice
+                // waiting for the printer's answer.
+                Printer.Printer printer = new Printer.Printer(IPAddress.Parse("127.0.0.2"), "00-11-22-33-44-55", "admin", "1234", text => { });
+                printer.Start();
+                using (KCodeLogin login = NewLogin("192.0.2.200"))
+                using (UDPConnection udp = new UDPConnection("127.0.0.1", 7303))
+                {
+                    Func<string, byte[]> packet = password =>
+                    {
+                        login.txt_User.Text = "admin";
+                        login.txt_Pwd.Text = password;
+                        return (byte[])typeof(KCodeLogin).GetMethod("GetSendDataByte", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(login, null);
+                    };
+                    Assert.True(udp.Send(new byte[52], false));
+                    Assert.True(udp.Send(packet("1234")));
+                    Assert.Equal(0, udp.GetDataBytes()[14]);
+                    Assert.True(udp.Send(packet("4321")));
+                    Assert.Equal(1, udp.GetDataBytes()[14]);
+                }
+                printer.Stop();
             }
             finally
             {

@@ -65,7 +65,10 @@ namespace NetSetting
                         SocketSDK.SocketSDK.ClosePort();
                     }
                     else
+                    {
+                        SocketSDK.SocketSDK.ClosePort();
                         getDataFail = true;
+                    }
                 }
                 else
                 {
@@ -108,10 +111,10 @@ namespace NetSetting
             SendData[18] = (byte)Convert.ToInt32(MAC.Substring(8, 2), 16);
             SendData[19] = (byte)Convert.ToInt32(MAC.Substring(10, 2), 16);
             Byte[] login = Encoding.Default.GetBytes(this.txt_User.Text);
-            for (int i = 0; i < login.Length; i++)
+            for (int i = 0; i < login.Length && i < 16; i++)
                 SendData[i + 20] = login[i];
             Byte[] pwd = Encoding.UTF8.GetBytes(this.txt_Pwd.Text);
-            for (int i = 0; i < pwd.Length; i++)
+            for (int i = 0; i < pwd.Length && i < 16; i++)
                 SendData[i + 36] = pwd[i];
             return SendData;
         }

@@ -53,9 +53,9 @@ namespace NetSetting
             SetControlsTextID(twchineseButton);
             SetControlsTextID(cnchineseButton);
 
-            englishButton.Checked = true;
-            twchineseButton.Checked = true;
-            cnchineseButton.Checked = true;
+            twchineseButton.Checked = culture.Name == "zh-TW";
+            cnchineseButton.Checked = culture.Name == "zh-CN";
+            englishButton.Checked = !twchineseButton.Checked && !cnchineseButton.Checked;
         }
 
         private void SetControlsTextID(ButtonX control)

@@ -65,6 +65,10 @@ namespace NetSetting
         {
             try
             {
+                // A send before this one may have left its socket bound, its event set and its reply stored.
+                if (outSocket != null) outSocket.Close();
+                sendMRE.Reset();
+                getBytes = null;
                 outSocket = new System.Net.Sockets.Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
                 outSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, true);//允许广播
                 outSocket.Bind(localEP);//绑定客户端的IP和端口
