@@ -75,6 +75,23 @@ namespace Tests
             image.Angle = 90;
             bits = redraw();
             Assert.True(IsBlack(bits, 20, 4) && !IsBlack(bits, 20, 16));
+
+            // A flip set before the file is loaded turns the loaded copy, not the picture itself.
+            image = new QLabelSDK.Image { RotationFlip = RotateFlipType.RotateNoneFlipX };
+            image.FileName = WritePicture(40, 20, 20);
+            image.Angle = 180;
+            bits = redraw();
+            Assert.True(IsBlack(bits, 5, 10) && !IsBlack(bits, 35, 10));
+
+            // A picture that cannot be drawn says so once, not again on every repaint.
+            image.BoundRect = new RectangleF(4, 4, 0, 0);
+            image.Binverse = true;
+            using (Bitmap canvas = new Bitmap(100, 100))
+            using (Graphics g = Graphics.FromImage(canvas))
+            {
+                Assert.StartsWith("Image draw error", NetSettingTests.Answering(() => image.Draw(g)));
+                Assert.Null(NetSettingTests.Answering(() => image.Draw(g)));
+            }
         }
 
         [Fact]
@@ -140,12 +157,15 @@ namespace Tests
         {
             QRCode qr = new QRCode();
             Assert.True(qr.IsCodeValid());
+            // The text is checked as Draw encodes it: 2000 digits fit a QR code, 8000 don't.
             qr.Data = new string('9', 2000);
+            Assert.True(qr.IsCodeValid());
+            qr.Data = new string('9', 8000);
             Assert.False(qr.IsCodeValid());
             qr.Type = 3; // Data Matrix
             qr.Data = new string('9', 500);
             Assert.True(qr.IsCodeValid());
-            qr.Data = new string('9', 1000);
+            qr.Data = new string('9', 4000);
             Assert.False(qr.IsCodeValid());
 
             MaxiCode maxi = new MaxiCode();
@@ -191,6 +211,7 @@ namespace Tests
             QRCode qr = new QRCode { Direction = QLabelSDK.Orientation.Angle90_Vertical };
             Assert.Equal(QLabelSDK.Orientation.Angle90, qr.Direction);
             Assert.EndsWith(",1\r\n1234", qr.MyToString());
+            Assert.StartsWith("W14,5,", qr.MyToString(10.4f, 0.6f));
             Text text = new Text { Direction = QLabelSDK.Orientation.Angle90_Vertical };
             Assert.Equal(QLabelSDK.Orientation.Angle90_Vertical, text.Direction);
         }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Reflection;
 using QLabelSDK;
 using Xunit;
 
@@ -16,8 +17,12 @@ namespace Tests
 
             line.MoveHandleTo(new PointF(2, 20), 1);
             Assert.Equal("Lo,2,20,109,22", line.MyToString());
+            // The end handle sits on the far edge: dragged to where it is, the line keeps its length.
+            line.MoveHandleTo(line.GetHandle(2), 2);
+            Assert.Equal("Lo,2,20,109,22", line.MyToString());
             line.MoveHandleTo(new PointF(120, 20), 2);
-            Assert.Equal("Lo,2,20,120,22", line.MyToString());
+            Assert.Equal("Lo,2,20,119,22", line.MyToString());
+            Assert.Equal("Lo,12,21,129,23", line.MyToString(10.4f, 0.6f));
 
             line.Selected = true;
             Assert.Equal(1, line.HitTest(new PointF(3, 21)));
@@ -43,6 +48,14 @@ namespace Tests
             rect.Locked = true;
             rect.Move(5, 5);
             Assert.Equal(50, rect.X);
+        }
+
+        [Fact]
+        public void FastIndexOfGivesMinusOneWhenOnlyTheLastCharacterStartsThePattern()
+        {
+            MethodInfo fastIndexOf = typeof(GraphicShape).GetMethod("FastIndexOf", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.Equal(-1, fastIndexOf.Invoke(null, new object[] { "aca", "ab" }));
+            Assert.Equal(2, fastIndexOf.Invoke(null, new object[] { "acab", "ab" }));
         }
     }
 }

@@ -634,7 +634,7 @@ namespace QLabelSDK
             {
                 if (source[pos + 1] != c1)
                 {
-                    pos = source.IndexOf(c0, pos + 1, max_idx - pos);
+                    pos = source.IndexOf(c0, pos + 1, max_idx - pos - 1);
                     continue;
                 }
 
@@ -648,7 +648,7 @@ namespace QLabelSDK
                     }
                 if (found)
                     return pos;
-                pos = source.IndexOf(c0, pos + 1, max_idx - pos);
+                pos = source.IndexOf(c0, pos + 1, max_idx - pos - 1);
             }
             return -1;
         }
@@ -681,15 +681,14 @@ namespace QLabelSDK
         }
         internal virtual bool PrintMyToString()
         {
-            // The result of sending the body is ignored. Only the result of the trailing CRLF is
-            // returned.
-            PrintJob.SendStringToPrinter(MyToString());
-            return PrintJob.SendStringToPrinter("\r\n");
+            // True only when both the body and the trailing CRLF were sent.
+            bool sent = PrintJob.SendStringToPrinter(MyToString());
+            return PrintJob.SendStringToPrinter("\r\n") && sent;
         }
         internal virtual bool PrintMyToString(float x, float y)
         {
-            PrintJob.SendStringToPrinter(MyToString(x, y));
-            return PrintJob.SendStringToPrinter("\r\n");
+            bool sent = PrintJob.SendStringToPrinter(MyToString(x, y));
+            return PrintJob.SendStringToPrinter("\r\n") && sent;
         }
         internal virtual bool PrintToStringDBase(System.Data.DataRow row)
         {
@@ -697,8 +696,8 @@ namespace QLabelSDK
         }
         internal virtual bool PrintToStringDBase(System.Data.DataRow row, float x, float y)
         {
-            PrintJob.SendStringToPrinter(ToStringDBase(row, x, y));
-            return PrintJob.SendStringToPrinter("\r\n");
+            bool sent = PrintJob.SendStringToPrinter(ToStringDBase(row, x, y));
+            return PrintJob.SendStringToPrinter("\r\n") && sent;
         }
         #endregion Test Output
     }

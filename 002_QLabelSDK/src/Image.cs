@@ -72,13 +72,13 @@ namespace QLabelSDK
                     // A null or empty name is ignored, so the current file and picture stay
                     // unchanged.
                     if (String.IsNullOrEmpty(value)) return;
-                    _fileName = value;
                     try
                     {
-                        // On any failure the new name is still stored in _fileName while _image
-                        // and CurrentImage keep the previous picture.
-                        _image = ImageAccess.OpenImageFile(_fileName, 0, false); 
-                        CurrentImage = _image;
+                        // On any failure _fileName, _image and CurrentImage keep the previous
+                        // file and picture, so the same name can be set again.
+                        _image = ImageAccess.OpenImageFile(value, 0, false);
+                        _fileName = value;
+                        CurrentImage = (Bitmap)_image.Clone();
                         if (Justcreated == true)
                         {
                             size.Width = _image.Width;
@@ -112,7 +112,7 @@ namespace QLabelSDK
                     }
                     catch (Exception e)
                     {
-                        MessageBox.Show("File open error. Filename : "+ _fileName);
+                        MessageBox.Show("File open error. Filename : "+ value);
                     }
                 }
             }
@@ -136,6 +136,8 @@ namespace QLabelSDK
             ImageAccess.DitherImage(sbp, (int)ditherType);
 
             bp = ImageAccess.AnyBitmapTo1Bits(sbp);
+            g.Dispose();
+            sbp.Dispose();
         }
         
         void Rotate2CurrentImage()
@@ -160,8 +162,10 @@ namespace QLabelSDK
             Graphics ig = Graphics.FromImage(InversedImage);
             ig.DrawImage(CurrentImage, new Rectangle(0, 0, CurrentImage.Width, CurrentImage.Height), 0, 0, CurrentImage.Width, CurrentImage.Height, GraphicsUnit.Pixel, ia);
 
+            CurrentImage.Dispose();
             CurrentImage = InversedImage;
             ig.Dispose();
+            ia.Dispose();
         }
         
         public override void Draw(System.Drawing.Graphics g)
@@ -208,7 +212,9 @@ namespace QLabelSDK
             }
             catch (Exception e)
             {
-                MessageBox.Show("File open error. Filename : " + _fileName);
+                // The rebuild is not tried again on every repaint.
+                justcreated = false;
+                MessageBox.Show("Image draw error: " + e.Message);
             }
         }
             
@@ -348,6 +354,8 @@ namespace QLabelSDK
             ImageAccess.DitherImage(sbp, (int)ditherType);
 
             Bitmap sbp1 = ImageAccess.AnyBitmapTo1Bits(sbp);
+            g.Dispose();
+            sbp.Dispose();
             return sbp1;
 
           }
@@ -427,7 +435,7 @@ namespace QLabelSDK
 
         internal override string MyToString(float x, float y)
         {
-            return Name + (x + _XInPixel) + "," + (y + _YInPixel) + "," + Identifier;
+            return Name + ((int)Math.Round(x) + _XInPixel) + "," + ((int)Math.Round(y) + _YInPixel) + "," + Identifier;
         }
         
         internal override string ToStringDBase(DataRow row)
@@ -457,6 +465,8 @@ namespace QLabelSDK
                 ImageAccess.DitherImage(sbp, (int)ditherType);
 
                 Bitmap sbp1 = ImageAccess.AnyBitmapTo1Bits(sbp);
+                g.Dispose();
+                sbp.Dispose();
                 return PrintJob.SendBitmapToPrinter(_XInPixel, _YInPixel, sbp1, 1); 
            }
 
@@ -481,6 +491,8 @@ namespace QLabelSDK
                 ImageAccess.DitherImage(sbp, (int)ditherType);
 
                 Bitmap sbp1 = ImageAccess.AnyBitmapTo1Bits(sbp);
+                g.Dispose();
+                sbp.Dispose();
                 // ViewそのままでOK
                 return PrintJob.SendBitmapToPrinter((int)(Math.Round(x,0) + _XInPixel), (int)(Math.Round(y,0) + _YInPixel), sbp1, 1);
             }

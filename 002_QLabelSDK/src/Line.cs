@@ -318,12 +318,12 @@ namespace QLabelSDK
 			}
 			else
 			{
-				// The point becomes the last covered coordinate, X+Width-1. For example, X=4,
-				// Width=20 and point.X=30 give Width=27, so the last coordinate is 30.
+				// The point becomes the far edge, X+Width, where GetHandle puts the handle. For
+				// example, X=4, Width=20 and point.X=30 give Width=26.
 				if (lineShape == LineShape.HLine)
-					Width += point.X - (X + Width - 1);
+					Width += point.X - (X + Width);
 				else
-					Height += point.Y - (Y + Height - 1);
+					Height += point.Y - (Y + Height);
 			}
 			Invalidate();
 		}
@@ -483,8 +483,10 @@ namespace QLabelSDK
 			Y = Convert.ToInt32(split[2]) / factor;
 			// The +1 accounts for the inclusive end. For example, with factor 1, "Lo,10,20,109,22"
 			// gives X=10, Y=20, Width=100 and Height=3.
-			Width = Convert.ToInt32(split[3]) / factor - X + 1 / factor;
-			Height = Convert.ToInt32(split[4]) / factor - Y + 1 / factor;
+			// The sizes go to the fields: the shape is not known yet, so the remembered sizes of
+			// the statics stay as they were.
+			qwidth = Convert.ToInt32(split[3]) / factor - X + 1 / factor;
+			qheight = Convert.ToInt32(split[4]) / factor - Y + 1 / factor;
 			// The shape is inferred from the aspect ratio: more than 8 times taller gives VLine,
 			// more than 8 times wider gives HLine, and anything else gives FillRect. In the
 			// example above, 100 > 24, so it is an HLine.
@@ -563,9 +565,9 @@ namespace QLabelSDK
 		}
 		internal override string MyToString(float x, float y)
 		{
-			// The offsets are floats, so fractional offsets show up in the command text.
-			return Name + Operation + "," + (x + _XInPixel) + "," + (y + _YInPixel) + "," +
-				(x + _XInPixel + _WidthInPixel - 1) + "," + (y + _YInPixel + _HeightInPixel - 1);
+			// The offsets are rounded to whole dots.
+			return Name + Operation + "," + ((int)Math.Round(x) + _XInPixel) + "," + ((int)Math.Round(y) + _YInPixel) + "," +
+				((int)Math.Round(x) + _XInPixel + _WidthInPixel - 1) + "," + ((int)Math.Round(y) + _YInPixel + _HeightInPixel - 1);
 		}
 
 	}

@@ -275,7 +275,7 @@ namespace QLabelSDK
             byte[] bytes = Encoding.Unicode.GetBytes(DispData);
             string displayCode2 = Convert.ToBase64String(bytes);
 
-            myBarcode.Code = displayCode2;
+            myBarcode.Code = DispData;
             myBarcode.QRCodeEncoding = QRCodeEncoding.Auto;
             
             return myBarcode.IsCodeValid;
@@ -309,8 +309,8 @@ namespace QLabelSDK
             
             // Same layout as MyToString(), with x and y added to the element position as an
             // offset.
-            return Name + (x + _XInPixel) + "," +
-                (y + _YInPixel) + "," +
+            return Name + ((int)Math.Round(x) + _XInPixel) + "," +
+                ((int)Math.Round(y) + _YInPixel) + "," +
                 ((int)Mode).ToString() + "," +
                 Type.ToString() + "," +
                 ErrorCorrectionLevel + "," +

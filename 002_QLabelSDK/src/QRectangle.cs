@@ -400,9 +400,9 @@ namespace QLabelSDK
         /// <returns></returns>
         internal override string MyToString(float x, float y)
         {
-            // The offset is added to the dot values without any unit conversion, and float
-            // formatting follows the current culture.
-            return Name + (x + _XInPixel) + "," + (y + _YInPixel) + "," + (x + _XInPixel + _WidthInPixel - 1) + "," + (y + _YInPixel + _HeightInPixel - 1) + "," + _VStrokeInPixel + "," + _HStrokeInPixel;
+            // The offset is added to the dot values without any unit conversion, rounded to whole
+            // dots.
+            return Name + ((int)Math.Round(x) + _XInPixel) + "," + ((int)Math.Round(y) + _YInPixel) + "," + ((int)Math.Round(x) + _XInPixel + _WidthInPixel - 1) + "," + ((int)Math.Round(y) + _YInPixel + _HeightInPixel - 1) + "," + _VStrokeInPixel + "," + _HStrokeInPixel;
         }
         #endregion Test Output
 

@@ -52,8 +52,9 @@ namespace QLabelSDK.Command
 			int count = _toBePasted.Count;
 			for (int i = count - 1; i >= 0; i--)
 			{
-				// Removes the same instances. The 10,10 shift is not reverted.
+				// Removes the same instances and takes back the 10,10 shift.
 				_graphicsList.Remove(_toBePasted[i]);
+				_toBePasted[i].Move(-10, -10);
 			}
 		}
 	}
