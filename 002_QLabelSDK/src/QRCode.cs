@@ -272,9 +272,6 @@ namespace QLabelSDK
             else
                 myBarcode.Symbology = Symbology.QRCode;
 
-            byte[] bytes = Encoding.Unicode.GetBytes(DispData);
-            string displayCode2 = Convert.ToBase64String(bytes);
-
             myBarcode.Code = DispData;
             myBarcode.QRCodeEncoding = QRCodeEncoding.Auto;
             

@@ -62,13 +62,10 @@ namespace NetSetting
                         && SocketSDK.SocketSDK.ReadByteArrary())
                     {
                         ReceiveData = SocketSDK.SocketSDK.GetReceiveByteArray();
-                        SocketSDK.SocketSDK.ClosePort();
                     }
                     else
-                    {
-                        SocketSDK.SocketSDK.ClosePort();
                         getDataFail = true;
-                    }
+                    SocketSDK.SocketSDK.ClosePort();
                 }
                 else
                 {
