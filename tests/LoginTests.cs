@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Concurrent;
 using System.IO;
 using System.Net;
 using System.Reflection;
@@ -18,8 +17,7 @@ namespace Tests
         /// </summary>
         private static string LogIn(string printerIP, string password)
         {
-            BlockingCollection<string> log = new BlockingCollection<string>();
-            Printer.Printer printer = new Printer.Printer(IPAddress.Parse("127.0.0.2"), "00-11-22-33-44-55", "admin", "1234", log.Add);
+            Printer.Printer printer = new Printer.Printer(IPAddress.Parse("127.0.0.2"), "00-11-22-33-44-55", "admin", "1234", text => { });
             printer.Start();
             try
             {
@@ -60,22 +58,28 @@ namespace Tests
                 // waiting for the printer's answer.
                 Printer.Printer printer = new Printer.Printer(IPAddress.Parse("127.0.0.2"), "00-11-22-33-44-55", "admin", "1234", text => { });
                 printer.Start();
-                using (KCodeLogin login = NewLogin("192.0.2.200"))
-                using (UDPConnection udp = new UDPConnection("127.0.0.1", 7303))
+                try
                 {
-                    Func<string, byte[]> packet = password =>
+                    using (KCodeLogin login = NewLogin("192.0.2.200"))
+                    using (UDPConnection udp = new UDPConnection("127.0.0.1", 7303))
                     {
-                        login.txt_User.Text = "admin";
-                        login.txt_Pwd.Text = password;
-                        return (byte[])typeof(KCodeLogin).GetMethod("GetSendDataByte", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(login, null);
-                    };
-                    Assert.True(udp.Send(new byte[52], false));
-                    Assert.True(udp.Send(packet("1234")));
-                    Assert.Equal(0, udp.GetDataBytes()[14]);
-                    Assert.True(udp.Send(packet("4321")));
-                    Assert.Equal(1, udp.GetDataBytes()[14]);
+                        Func<string, byte[]> packet = password =>
+                        {
+                            login.txt_User.Text = "admin";
+                            login.txt_Pwd.Text = password;
+                            return (byte[])typeof(KCodeLogin).GetMethod("GetSendDataByte", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(login, null);
+                        };
+                        Assert.True(udp.Send(new byte[52], false));
+                        Assert.True(udp.Send(packet("1234")));
+                        Assert.Equal(0, udp.GetDataBytes()[14]);
+                        Assert.True(udp.Send(packet("4321")));
+                        Assert.Equal(1, udp.GetDataBytes()[14]);
+                    }
                 }
-                printer.Stop();
+                finally
+                {
+                    printer.Stop();
+                }
             }
             finally
             {
