@@ -105,7 +105,7 @@ namespace Tests
                 Assert.True(ini.ReadBool("Network", "Enabled", false));
                 Assert.Equal(9100, ini.ReadInt("Printer", "Port", 0));
                 Assert.Equal(7303, ini.ReadInt("Network", "Port", 0));
-                Assert.Equal(203.5f, ini.ReadInt("Printer", "Dpi", 0f));
+                Assert.Equal(203.5f, ini.ReadFloat("Printer", "Dpi", 0f));
                 Assert.Equal("none", ini.ReadString("Printer", "BroadcastAddress", "none"));
                 Assert.Equal(5, File.ReadAllLines(path).Length - 2);
             }

@@ -42,7 +42,7 @@ public class IniFile
     public string ReadString(string Section, string Key, string strDefaultValue)
     {
         StringBuilder strTemp = new StringBuilder(255);
-        int i = GetPrivateProfileString(Section, Key, "", strTemp, 255, m_strFileName);
+        GetPrivateProfileString(Section, Key, "", strTemp, 255, m_strFileName);
         string strReadData = strTemp.ToString();
         if (strReadData == "")
             return strDefaultValue;
@@ -71,7 +71,7 @@ public class IniFile
             return int.Parse(sRead);
     }
 
-    public float ReadInt(string Section, string Key, float fDafaultValue)
+    public float ReadFloat(string Section, string Key, float fDafaultValue)
     {
         string sRead = ReadString(Section, Key, "");
         if (sRead == "")

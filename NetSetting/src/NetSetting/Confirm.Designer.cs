@@ -33,7 +33,7 @@ namespace NetSetting
             this.langCancel = new System.Windows.Forms.Button();
             this.langYes = new System.Windows.Forms.Button();
             this.langAction = new System.Windows.Forms.Label();
-            this.langMarning = new System.Windows.Forms.Label();
+            this.langWarning = new System.Windows.Forms.Label();
             this.panelEx1.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -42,7 +42,7 @@ namespace NetSetting
             this.panelEx1.Controls.Add(this.langCancel);
             this.panelEx1.Controls.Add(this.langYes);
             this.panelEx1.Controls.Add(this.langAction);
-            this.panelEx1.Controls.Add(this.langMarning);
+            this.panelEx1.Controls.Add(this.langWarning);
             resources.ApplyResources(this.panelEx1, "panelEx1");
             this.panelEx1.Name = "panelEx1";
             // 
@@ -66,12 +66,12 @@ namespace NetSetting
             this.langAction.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
             this.langAction.Name = "langAction";
             // 
-            // langMarning
+            // langWarning
             // 
-            this.langMarning.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(192)))));
-            resources.ApplyResources(this.langMarning, "langMarning");
-            this.langMarning.ForeColor = System.Drawing.Color.Red;
-            this.langMarning.Name = "langMarning";
+            this.langWarning.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(192)))));
+            resources.ApplyResources(this.langWarning, "langWarning");
+            this.langWarning.ForeColor = System.Drawing.Color.Red;
+            this.langWarning.Name = "langWarning";
             // 
             // Confirm
             // 
@@ -90,7 +90,7 @@ namespace NetSetting
         #endregion
 
         private System.Windows.Forms.Panel panelEx1;
-        private System.Windows.Forms.Label langMarning;
+        private System.Windows.Forms.Label langWarning;
         private System.Windows.Forms.Label langAction;
         private System.Windows.Forms.Button langYes;
         private System.Windows.Forms.Button langCancel;

@@ -78,7 +78,7 @@ namespace NetSetting
             this.langCancel.AccessibleRole = System.Windows.Forms.AccessibleRole.PushButton;
             resources.ApplyResources(this.langCancel, "langCancel");
             this.langCancel.Name = "langCancel";
-            this.langCancel.Click += new System.EventHandler(this.buttonX1_Click);
+            this.langCancel.Click += new System.EventHandler(this.langCancel_Click);
             // 
             // langOK
             // 

@@ -10,7 +10,7 @@ namespace NetSetting
 {
     public partial class KCodeLogin : Form
     {
-        private PrintJob printjob1 = null;
+        private PrintJob printjob = null;
 
         ResourceManager rm = new ResourceManager(typeof(KCodeLogin));
         private strcNetCard localNetCard = null;
@@ -21,7 +21,7 @@ namespace NetSetting
             InitializeComponent();
             this.printerMAC = printerMAC;
             this.localNetCard = localNetCard;
-            this.printjob1 = printjob;
+            this.printjob = printjob;
         }
 
 
@@ -38,14 +38,14 @@ namespace NetSetting
 
 
 
-        private void buttonX1_Click(object sender, EventArgs e)
+        private void langCancel_Click(object sender, EventArgs e)
         {
             DialogResult = System.Windows.Forms.DialogResult.Cancel;
         }
 
         private void langOK_Click(object sender, EventArgs e)
         {
-            SocketSDK.SocketSDK.NetworkIP = PrinterHandshake.LongToIP(printjob1.NetworkIPAddress);         
+            SocketSDK.SocketSDK.NetworkIP = PrinterHandshake.LongToIP(printjob.NetworkIPAddress);         
             SocketSDK.SocketSDK.PortNo = 7305;
             if (string.IsNullOrEmpty(this.txt_User.Text) || string.IsNullOrEmpty(this.txt_Pwd.Text))
             {
@@ -99,7 +99,7 @@ namespace NetSetting
         private byte[] GetSendDataByte()
         {
             Byte[] SendData = Encoding.Default.GetBytes(printerMAC.Replace("-", "").Substring(6).PadRight(52, '\0'));
-            SendData[6] = (byte)1;
+            SendData[6] = 1;
             string MAC = localNetCard.MAC;
             SendData[14] = (byte)Convert.ToInt32(MAC.Substring(0, 2), 16);
             SendData[15] = (byte)Convert.ToInt32(MAC.Substring(2, 2), 16);

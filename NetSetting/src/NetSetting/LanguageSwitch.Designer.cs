@@ -140,7 +140,7 @@ namespace NetSetting
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             this.Deactivate += new System.EventHandler(this.LanguageSwitch_Deactivate);
-            this.Load += new System.EventHandler(this.OnLoad);
+            this.Load += new System.EventHandler(this.LanguageSwitch_Load);
             this.itemPanel1.ResumeLayout(false);
             this.ResumeLayout(false);
 

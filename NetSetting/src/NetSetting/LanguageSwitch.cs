@@ -33,7 +33,7 @@ namespace NetSetting
             netSetting.SetLangID((int)langID);
         }
 
-        private void OnLoad(object sender, EventArgs e)
+        private void LanguageSwitch_Load(object sender, EventArgs e)
         {
 
         }

@@ -93,10 +93,10 @@ namespace NetSetting
         /// <summary>
         /// 发送数据
         /// </summary>
-        /// <param name="sender">是否等待返回值</param>
-        private void UDPSend(object sender)
+        /// <param name="state">是否等待返回值</param>
+        private void UDPSend(object state)
         {
-            bool returnValue = (bool)sender;
+            bool returnValue = (bool)state;
             // The receive is posted before the first send, so a reply that comes back immediately
             // is not missed.
             if (returnValue)
@@ -139,7 +139,7 @@ namespace NetSetting
         {
             try
             {
-                Console.WriteLine(string.Format("ReadCallback"));
+                Console.WriteLine("ReadCallback");
                 if (outSocket == null) return;
                 int count = outSocket.EndReceiveFrom(result, ref ep);
                 byte[] getBytes = new byte[count];
