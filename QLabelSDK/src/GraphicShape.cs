@@ -171,7 +171,7 @@ namespace QLabelSDK
         /// <returns></returns>
         public virtual PointF GetHandle(int handleNumber)
         {
-            return (PointF)new Point(0, 0);
+            return new PointF(0, 0);
         }
 
         /// <summary>
@@ -253,14 +253,14 @@ namespace QLabelSDK
         /// RecalcFloat()
         /// </summary>
         /// <param name="val"></param>
-        /// <param name="newscale1"></param>
-        /// <param name="oldscale1"></param>
+        /// <param name="newscale"></param>
+        /// <param name="oldscale"></param>
         /// <returns></returns>
-        public static float RecalcFloat(float val, float newscale1, float oldscale1)
+        public static float RecalcFloat(float val, float newscale, float oldscale)
         {
             // Same rule for a single value. For example, 8 with old 4 and new 2 gives 4.
-            val = val / oldscale1;
-            val = val * newscale1;
+            val = val / oldscale;
+            val = val * newscale;
 
             return val;
         }

@@ -379,8 +379,7 @@ namespace QLabelSDK
             Name = "Y";
             float factor = GraphicShape.ConvertFactor(UnitType, Dpi);
             //パラメータ分離
-            String s = command;
-            String[] arr = s.Split(',');
+            String[] arr = command.Split(',');
             // A command with fewer than three fields returns early, leaving X, Y and the
             // identifier unset and LoadToDevice false.
             if (arr.Length < 3) return;
@@ -403,8 +402,7 @@ namespace QLabelSDK
             // starts with a blank 100x100 bitmap.
             if (CurrentImage == null)
             {
-                Bitmap b = new Bitmap(100, 100);
-                CurrentImage = b;
+                CurrentImage = new Bitmap(100, 100);
             }
             
             _image = CurrentImage;
@@ -441,7 +439,6 @@ namespace QLabelSDK
         internal override string ToStringDBase(DataRow row)
         {
             QLabel.DataRow = row;
-           float factor = GraphicShape.ConvertFactor(UnitType, Dpi);
            return this.Name + _XInPixel + "," + _YInPixel + "," + Identifier;
         }
         //プリンターに送る条件が違う

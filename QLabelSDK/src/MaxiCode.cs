@@ -54,12 +54,12 @@ namespace QLabelSDK
 			float f_scale = g.DpiX / 96.0f;
 			if (size.Width != _image.Width * f_scale)
 			{
-				size.Width = (float)(_image.Width * f_scale);
+				size.Width = _image.Width * f_scale;
 				justcreated = true;
 			}
 			if (size.Height != _image.Height * f_scale)
 			{
-				size.Height = (float)(_image.Height * f_scale);
+				size.Height = _image.Height * f_scale;
 				justcreated = true;
 			}
 			if (justcreated)

@@ -101,17 +101,15 @@ namespace QLabelSDK
         /// </summary>
         public QRCode(string command)
         {
-            float Factor = ConvertFactor(this.UnitType, this.Dpi);
+            float factor = ConvertFactor(this.UnitType, this.Dpi);
             Name = "W";
             string[] items = command.Split(',');
             if (items.Length < 9)
                 return;
-            string temp;
-            temp = items[0].Substring(1);
             // Coordinates in the command are in dots. Dividing by the factor converts them back to
             // the element's own unit.
-            X = (float)Convert.ToInt32(temp) / Factor;
-            Y = (float)Convert.ToInt32(items[1]) / Factor;
+            X = Convert.ToInt32(items[0].Substring(1)) / factor;
+            Y = Convert.ToInt32(items[1]) / factor;
 
             Mode = (QREncoding)Convert.ToInt32(items[2]);
             Type = Convert.ToInt32(items[3]);
@@ -138,9 +136,6 @@ namespace QLabelSDK
             else
                 myBarcode.Symbology = Symbology.QRCode;
 
-            byte[] bytes = Encoding.Unicode.GetBytes(DispData);
-            string displayCode2 = Convert.ToBase64String(bytes);
-            
             myBarcode.Code = DispData;
             myBarcode.QRCodeEncoding = QRCodeEncoding.Auto;
             // The module size is given in inches. With Multiple 5 on a 300 DPI surface it is 5/300
@@ -234,28 +229,28 @@ namespace QLabelSDK
                 case Orientation.Angle0:
 
 
-                    g.TranslateTransform((float)_XInPixel, (float)_YInPixel);
+                    g.TranslateTransform(_XInPixel, _YInPixel);
                     g.DrawImage(_image, 0, 0);
                     break;
 
 
                 case Orientation.Angle90:
 
-                    g.TranslateTransform((float)_XInPixel, (float)_YInPixel);
+                    g.TranslateTransform(_XInPixel, _YInPixel);
                     g.RotateTransform(90);
                     g.DrawImage(_image, 0, 0);
                     break;
 
                 case Orientation.Angle180:
 
-                    g.TranslateTransform((float)_XInPixel, (float)_YInPixel);
+                    g.TranslateTransform(_XInPixel, _YInPixel);
                     g.RotateTransform(180);
                     g.DrawImage(_image, 0, 0);
                     break;
 
 
                 case Orientation.Angle270:
-                    g.TranslateTransform((float)_XInPixel, (float)_YInPixel);
+                    g.TranslateTransform(_XInPixel, _YInPixel);
                     g.RotateTransform(270);
                     g.DrawImage(_image, 0, 0);
                     break;

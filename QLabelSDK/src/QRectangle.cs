@@ -335,20 +335,18 @@ namespace QLabelSDK
             // class is still at its default unit, so factor is 1 unless those defaults differ.
             // Fewer than six fields leaves the item at zero size.
             float factor = ConvertFactor(UnitType, Dpi);
-            String commandSection = command;
-            String[] tokens = commandSection.Split(',');
+            String[] tokens = command.Split(',');
             if (tokens.Length < 6) return;
             // Drops the leading command letter. A field that is not a whole number makes
             // Convert.ToInt32 throw.
-            String tmp = tokens[0].Substring(1);
-            X = (float)Convert.ToInt32(tmp) / factor;
-            Y = (float)Convert.ToInt32(tokens[1]) / factor;
+            X = Convert.ToInt32(tokens[0].Substring(1)) / factor;
+            Y = Convert.ToInt32(tokens[1]) / factor;
             // The corners are inclusive, so one extra dot is added. For example, x1=10 and x2=19
             // gives a width of 10.
-            Width = (float)Convert.ToInt32(tokens[2]) / factor - X + (1 / factor);
-            Height = (float)Convert.ToInt32(tokens[3]) / factor - Y + (1 / factor);
-            VStroke = (float)Convert.ToInt32(tokens[4]) / factor;
-            HStroke = (float)Convert.ToInt32(tokens[5]) / factor;
+            Width = Convert.ToInt32(tokens[2]) / factor - X + (1 / factor);
+            Height = Convert.ToInt32(tokens[3]) / factor - Y + (1 / factor);
+            VStroke = Convert.ToInt32(tokens[4]) / factor;
+            HStroke = Convert.ToInt32(tokens[5]) / factor;
         }
 
         /// <summary>

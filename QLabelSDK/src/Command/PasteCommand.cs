@@ -37,7 +37,7 @@ namespace QLabelSDK.Command
 			// original order at the front. Each is shifted by 10,10 and selected.
 			for (int i = count - 1; i >= 0; i--)
 			{
-				GraphicShape graph = _toBePasted[i] as GraphicShape;
+				GraphicShape graph = _toBePasted[i];
 				graph.Move(10, 10);
 				graph.Selected = true;
 				_graphicsList.Insert(0, graph);
