@@ -61,7 +61,7 @@ namespace Tests
                 try
                 {
                     using (KCodeLogin login = NewLogin("192.0.2.200"))
-                    using (UDPConnection udp = new UDPConnection("127.0.0.1", 7303))
+                    using (UDPConnection udp = new UDPConnection("127.0.0.1", Printer.Printer.UdpLoginPort))
                     {
                         Func<string, byte[]> packet = password =>
                         {

@@ -153,7 +153,7 @@ namespace Tests
         [Fact]
         public void LoginWithoutUserOrPasswordSaysSoAndSendsNothing()
         {
-            TcpListener printer = new TcpListener(IPAddress.Parse("127.0.0.2"), 7305);
+            TcpListener printer = new TcpListener(IPAddress.Parse("127.0.0.2"), Printer.Printer.LoginPort);
             printer.Start();
             try
             {
