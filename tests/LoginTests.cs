@@ -1,11 +1,11 @@
 using System;
 using System.IO;
-using System.Net;
 using System.Reflection;
 using System.Windows.Forms;
 using NetSetting;
 using Xunit;
 using static Tests.NetSettingTests;
+using static Tests.PrintTests;
 
 namespace Tests
 {
@@ -17,8 +17,7 @@ namespace Tests
         /// </summary>
         private static string LogIn(string printerIP, string password)
         {
-            Printer.Printer printer = new Printer.Printer(IPAddress.Parse("127.0.0.2"), "00-11-22-33-44-55", "admin", "1234", text => { });
-            printer.Start();
+            Printer.Printer printer = StartPrinter(text => { });
             try
             {
                 using (KCodeLogin login = NewLogin(printerIP))
@@ -56,8 +55,7 @@ namespace Tests
 
                 // One connection sends again: first to no printer without waiting, then twice
                 // waiting for the printer's answer.
-                Printer.Printer printer = new Printer.Printer(IPAddress.Parse("127.0.0.2"), "00-11-22-33-44-55", "admin", "1234", text => { });
-                printer.Start();
+                Printer.Printer printer = StartPrinter(text => { });
                 try
                 {
                     using (KCodeLogin login = NewLogin("192.0.2.200"))

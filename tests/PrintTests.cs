@@ -13,11 +13,20 @@ namespace Tests
     {
         private readonly PrintJob job = new PrintJob { NetworkIPAddress = IPAddress.Parse("127.0.0.2").Address };
 
+        /// <summary>
+        /// The printer's stand-in on 127.0.0.2, MAC 00-11-22-33-44-55, user admin and password 1234, started.
+        /// </summary>
+        internal static Printer.Printer StartPrinter(System.Action<string> log)
+        {
+            Printer.Printer printer = new Printer.Printer(IPAddress.Parse("127.0.0.2"), "00-11-22-33-44-55", "admin", "1234", log);
+            printer.Start();
+            return printer;
+        }
+
         private static void PrintAndExpect(System.Func<bool> print, params string[] expected)
         {
             BlockingCollection<string> received = new BlockingCollection<string>();
-            Printer.Printer printer = new Printer.Printer(IPAddress.Parse("127.0.0.2"), "00-11-22-33-44-55", "admin", "1234", received.Add);
-            printer.Start();
+            Printer.Printer printer = StartPrinter(received.Add);
             try
             {
                 Assert.True(print());
